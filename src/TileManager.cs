@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static Global_Define;
+using Global_Define;
 
 /// <summary>
 /// Runs the board from a 25-entry tile list. Each frame it turns full lines of BBlocks and enemies

@@ -70,4 +70,17 @@ namespace Global_Define
         right,
         left
     }
+
+    /// <summary>
+    /// What TileManager's probes find on top of a tile.
+    /// </summary>
+    public enum eUpper
+    {
+        none,
+        player,
+        eblock,
+        bblock,
+        enemy,
+        sblock
+    }
 }
