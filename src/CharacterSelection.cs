@@ -81,7 +81,7 @@ public class CharacterSelection : MonoBehaviour
         if (PlayerCharList.Ins.chaList[index].BuyCheck == 1)
             return;
 
-        if (PlayerCharList.Ins.chaList[index].Price < PlayerData.Acorn)
+        if (PlayerCharList.Ins.chaList[index].Price <= PlayerData.Acorn)
         {
             PlayerData.Acorn -= PlayerCharList.Ins.chaList[index].Price;
             PlayerCharList.Ins.chaList[index].BuyCheck = 1;

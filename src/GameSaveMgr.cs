@@ -26,10 +26,11 @@ public class GameSaveMgr : MonoBehaviour
     public void GameSave()
     {
 
-        // Only the stored value changes here; PlayerData.MaxScore in memory keeps its old value.
+        // The new best is stored and kept in PlayerData.MaxScore, so the game-over screen shows it.
         if(PlayerData.Score > PlayerData.MaxScore)
         {
             EncryptedPlayerPrefs.SetInt("MaxScore", PlayerData.Score);
+            PlayerData.MaxScore = PlayerData.Score;
         }
         EncryptedPlayerPrefs.SetInt("Acorn", PlayerData.Acorn);
 

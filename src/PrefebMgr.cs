@@ -64,8 +64,6 @@ public class PrefebMgr : MonoBehaviour
         NotUsingBlackCubeLi.Add(currentBlackCube);
         UsingBlackCubeLi.Remove(currentBlackCube);
         currentBlackCube.SetActive(false);
-        // The smoke puff spawned here is never destroyed by the coroutine, so each removal leaves
-        // one particle object in the scene.
         StartCoroutine(EndPartycles(currentBlackCube.transform.position));
     }
 
@@ -159,6 +157,7 @@ public class PrefebMgr : MonoBehaviour
         particleObj = (Transform)Instantiate(Resources.Load("Prefab/CFX3_Hit_SmokePuff", typeof(Transform)), poes, Quaternion.identity);
         particles = particleObj.GetComponent(typeof(ParticleSystem)) as ParticleSystem;
         yield return new WaitForSeconds(1);
+        Destroy(particles.gameObject);
 
     }
 

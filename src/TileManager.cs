@@ -151,13 +151,13 @@ public class TileManager : MonoBehaviour
     //s블록을 생성해주는 함수(피버 중 3번 이동하면)
     void SpawnFeverSBlock()
     {
-        // Draws tiles until UperCheck passes; Random.Range with int bounds excludes the upper
+        // Draws tiles until FeverUperCheck passes; Random.Range with int bounds excludes the upper
         // bound. The loop returns only once a passing tile is drawn, so at least one tile must
         // have a free top.
         do
         {
             BlockRandomNum = Random.Range(0, TileCubeList.Capacity);
-        } while (!(UperCheck(BlockRandomNum)));
+        } while (!(FeverUperCheck(BlockRandomNum)));
         // Spawns one unit up, at the end of the probe line, so later probes of this tile find the
         // new block.
         Vector3 SpawnBlocksPositions = TileCubeList[BlockRandomNum].transform.position + new Vector3(0, 1f, 0);
@@ -257,8 +257,8 @@ public class TileManager : MonoBehaviour
     {
 
         // A tile counts as free when the unit above it is empty, holds an SBlock or holds a
-        // collider of any unlisted tag. Player, EBlock, BBlock and enemy block it. All three block
-        // spawners use this check, so a new block can appear on an SBlock's tile.
+        // collider of any unlisted tag. Player, EBlock, BBlock and enemy block it. The block and egg
+        // spawners use this check, so a new block or egg can appear on an SBlock's tile.
         Vector3 start = TileCubeList[randoms].transform.position;
         Vector3 end = start + new Vector3(0, 1, 0);
 

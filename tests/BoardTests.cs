@@ -170,5 +170,24 @@ public class BoardTests
         Assert.Empty(Puffs());
         Pools.RemoveBblock(Pools.UsingBlackCubeLi[0]);
         Assert.Equal(new[] { "CFX3_Hit_SmokePuff(Clone)" }, Puffs());
+        Engine.Run(1.1f);
+        Assert.Empty(Puffs());
+    }
+
+    [Fact]
+    public void AFeverCubeNeverLandsOnAnotherCube()
+    {
+        Play.Game();
+        TileManager.Instance.fever = true;
+        for (int i = 1; i < 25; i++)
+            if (i != 12) Pools.AddSBlock(Play.Top(i));
+        for (int round = 0; round < 5; round++)
+        {
+            PlayerMgr.PlayerMoveNum = 3;
+            Play.Frames(1);
+            GameObject cube = Pools.UsingScoreCubeLi.Last();
+            Assert.Equal(Play.Top(0), cube.transform.position);
+            Pools.RemoveSBlock(cube);
+        }
     }
 }

@@ -61,6 +61,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void HoldingExactlyThePriceBuysTheAnimal()
+    {
+        Play.Menu();
+        PlayerData.Acorn = 500;
+        Play.Find<CharacterSelection>().ToggleRight();
+        Play.Find<CharacterSelection>().BuyButton();
+        Assert.Equal(0, PlayerData.Acorn);
+        Assert.Equal(1, PlayerCharList.Ins.chaList[1].BuyCheck);
+    }
+
+    [Fact]
     public void TheChosenOwnedAnimalPlaysAndAnUnownedOneCantBeChosen()
     {
         Play.Menu();

@@ -82,6 +82,18 @@ public class RunTests
     }
 
     [Fact]
+    public void TheGameOverScreenShowsTheBestJustBeaten()
+    {
+        Play.Game();
+        PlayerData.MaxScore = 200;
+        PlayerData.Score = 900;
+        Play.Find<GameMgr>().SuicideB();
+        Engine.Run(2f);
+        Assert.True(Play.Find<GameMgr>().Gameover.activeSelf);
+        Assert.Equal("900", Play.Find<TextUpdate>().MaxScoreLabel.text);
+    }
+
+    [Fact]
     public void RegameStartsANewRunAndHomeLoadsTheMenu()
     {
         Play.Game();
