@@ -2,6 +2,7 @@
 // second, plays the intro's 3 s fade, then takes one command a line (keys, buttons, wait N) and
 // prints what the screen shows after each.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -14,6 +15,12 @@ static class Program
     const string Menu = "MainScene_1", Game = "GameStart";
 
     static T Find<T>() where T : Component => (T)Object.FindObjectOfType(typeof(T));
+
+    static readonly Dictionary<string, KeyCode> Keys = new Dictionary<string, KeyCode>
+    {
+        ["up"] = KeyCode.UpArrow, ["down"] = KeyCode.DownArrow, ["left"] = KeyCode.LeftArrow,
+        ["right"] = KeyCode.RightArrow, ["escape"] = KeyCode.Escape,
+    };
 
     /// <summary>Each button: its scene, its command, the panel or button that must be shown to click it, and its handler.</summary>
     static readonly (string scene, string command, string shownOn, Action click)[] Buttons =
@@ -73,9 +80,8 @@ static class Program
     static void Do(string command)
     {
         string scene = SceneManager.GetActiveScene().name;
-        var keys = new[] { ("up", KeyCode.UpArrow), ("down", KeyCode.DownArrow), ("left", KeyCode.LeftArrow), ("right", KeyCode.RightArrow), ("escape", KeyCode.Escape) };
         var button = Buttons.FirstOrDefault(b => b.scene == scene && b.command == command);
-        if (keys.Any(k => k.Item1 == command)) Engine.PressKey(keys.First(k => k.Item1 == command).Item2);
+        if (Keys.TryGetValue(command, out KeyCode key)) Engine.PressKey(key);
         else if (command.StartsWith("wait ") && float.TryParse(command.Substring(5), out float seconds)) Engine.Run(seconds);
         else if (button.click == null) Console.WriteLine("no such command here; see the README");
         else if (button.shownOn != null && !Scenes.Watched.Any(go => go.name == button.shownOn && go.activeSelf)) Console.WriteLine("that button is not shown");

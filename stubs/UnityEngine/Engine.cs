@@ -61,7 +61,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / FrameTime); i++) Step();
+            for (long frames = (long)Math.Round(seconds / FrameTime); frames > 0; frames--) Step();
         }
 
         /// <summary>One frame: scene load, Start, triggers, Update, due Invokes and coroutines, destroys.</summary>
@@ -127,7 +127,6 @@ namespace UnityEngine
                 foreach (Component c in go.components) c.destroyed = true;
             }
             else if (o is Component c) c.gameObject.components.Remove(c);
-            timers.RemoveAll(t => t.owner.destroyed);
         }
 
         static List<MonoBehaviour> Behaviours()

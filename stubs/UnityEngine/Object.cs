@@ -46,7 +46,7 @@ namespace UnityEngine
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (Component c in source.components.ToArray())
+            foreach (Component c in source.components)
                 if (!(c is Transform)) copy.AddComponent(c.GetType());
             return original is GameObject ? copy : copy.GetComponent(original.GetType());
         }
