@@ -48,8 +48,9 @@ public class PauseMenu : MonoBehaviour
     public void LoadMenu()
     {
         SceneManager.LoadScene("MainScene_1");
-        // timeScale survives the scene load, so it is reset here.
+        // timeScale and the static pause flag survive the scene load, so they are reset here.
         Time.timeScale = 1f;
+        GameIsPaused = false;
     }
 
     public void QuitGame()

@@ -61,6 +61,10 @@ public class RunTests
         Play.Frames();
         Assert.Equal("MainScene_1", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Time.timeScale);
+        Play.Find<MainMenu>().PlayGame();
+        Play.Frames();
+        Play.Key(KeyCode.Escape);
+        Assert.True(Play.Find<PauseMenu>().pauseMenuUI.activeSelf);
     }
 
     [Fact]
