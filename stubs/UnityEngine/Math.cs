@@ -27,7 +27,6 @@ namespace UnityEngine
         public bool Equals(Vector3 other) => this == other;
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     public struct Quaternion

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !Gone(o);
         public override bool Equals(object other) => other is Object o ? this == o : other is null && Gone(this);
         public override int GetHashCode() => id;
-        public override string ToString() => name;
 
         public static Object FindObjectOfType(Type type)
         {
