@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Saves ints in PlayerPrefs, each beside a check value made from the key, the value and one of
-/// keys, so a value edited outside the game reads 0. StartSaveMgr fills keys.
+/// keys, so a value edited outside the game reads 0. The value picks the key, so saving it again
+/// stores the same check. StartSaveMgr fills keys.
 /// </summary>
 public static class EncryptedPlayerPrefs
 {
@@ -13,7 +14,7 @@ public static class EncryptedPlayerPrefs
     public static void SetInt(string key, int value)
     {
         PlayerPrefs.SetInt(key, value);
-        PlayerPrefs.SetString(key + "_check", Check(key, value, keys[Random.Range(0, keys.Length)]));
+        PlayerPrefs.SetString(key + "_check", Check(key, value, keys[(uint)value % keys.Length]));
     }
 
     /// <summary>

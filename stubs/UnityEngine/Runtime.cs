@@ -39,7 +39,7 @@ namespace UnityEngine
         public static void Quit() => Engine.QuitRequested = true;
     }
 
-    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written at the end of each frame.</summary>
+    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written at the end of a frame that changed it.</summary>
     public static class PlayerPrefs
     {
         class Store
@@ -70,18 +70,16 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            Data.strings.Remove(key);
+            dirty |= Data.strings.Remove(key) | !(Data.ints.TryGetValue(key, out int old) && old == value);
             Data.ints[key] = value;
-            dirty = true;
         }
 
         public static int GetInt(string key, int defaultValue = 0) => Data.ints.TryGetValue(key, out int value) ? value : defaultValue;
 
         public static void SetString(string key, string value)
         {
-            Data.ints.Remove(key);
+            dirty |= Data.ints.Remove(key) | !(Data.strings.TryGetValue(key, out string old) && old == value);
             Data.strings[key] = value;
-            dirty = true;
         }
 
         public static string GetString(string key, string defaultValue = "") => Data.strings.TryGetValue(key, out string value) ? value : defaultValue;
