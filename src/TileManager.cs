@@ -152,8 +152,9 @@ public class TileManager : MonoBehaviour
     void SpawnFeverSBlock()
     {
         // Draws tiles until FeverUperCheck passes; Random.Range with int bounds excludes the upper
-        // bound. The loop returns only once a passing tile is drawn, so at least one tile must
-        // have a free top.
+        // bound. With no free top on the board nothing spawns, so the draw always ends.
+        for (BlockRandomNum = 0; BlockRandomNum < TileCubeList.Capacity && !FeverUperCheck(BlockRandomNum); BlockRandomNum++) { }
+        if (BlockRandomNum == TileCubeList.Capacity) return;
         do
         {
             BlockRandomNum = Random.Range(0, TileCubeList.Capacity);
@@ -165,6 +166,8 @@ public class TileManager : MonoBehaviour
     }
     void SpawnBBlock()
     {
+        for (BlockRandomNum = 0; BlockRandomNum < TileCubeList.Capacity && !UperCheck(BlockRandomNum); BlockRandomNum++) { }
+        if (BlockRandomNum == TileCubeList.Capacity) return;
         do
         {
             BlockRandomNum = Random.Range(0, TileCubeList.Capacity);
@@ -175,6 +178,8 @@ public class TileManager : MonoBehaviour
 
     void SpawnEBlock()
     {
+        for (EnemyBlockRandomNum = 0; EnemyBlockRandomNum < TileCubeList.Capacity && !UperCheck(EnemyBlockRandomNum); EnemyBlockRandomNum++) { }
+        if (EnemyBlockRandomNum == TileCubeList.Capacity) return;
         do
         {
             EnemyBlockRandomNum = Random.Range(0, TileCubeList.Capacity);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +87,16 @@ public class BoardTests
         Play.Frames();
         Assert.Equal(egg - new Vector3(0, 0.5f, 0), Assert.Single(Pools.UsingEnemyLi).transform.position);
         Assert.Empty(Pools.UsingEnemyBlockLi);
+        // A board with no free top: the spawners give up instead of drawing tiles for ever.
+        Play.Game();
+        foreach (int i in new[] { 0, 6, 18, 24 }) Pools.AddEBBlock(0, Play.Top(i));
+        for (int i = 1; i < 24; i++)
+            if (i % 6 != 0) Pools.AddBblock(0, Play.Top(i));
+        PlayerMgr.PlayerMoveNum = 3;
+        PlayerMgr.PlayerMoveNumEBlock = 28;
+        Assert.True(Task.Run(() => Play.Frames(1)).Wait(5000));
+        Assert.Equal(20, Pools.UsingBlackCubeLi.Count);
+        Assert.Equal(4, Pools.UsingEnemyBlockLi.Count);
     }
 
     [Fact]
@@ -189,5 +200,9 @@ public class BoardTests
             Assert.Equal(Play.Top(0), cube.transform.position);
             Pools.RemoveSBlock(cube);
         }
+        Pools.AddSBlock(Play.Top(0));
+        PlayerMgr.PlayerMoveNum = 3;
+        Assert.True(Task.Run(() => Play.Frames(1)).Wait(5000));
+        Assert.Equal(24, Pools.UsingScoreCubeLi.Count);
     }
 }
