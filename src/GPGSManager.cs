@@ -64,6 +64,7 @@ public class GPGSManager : MonoBehaviour
 				}
 			});
 		}
+		else
 		Social.ReportScore(PlayerData.MaxScore, "YOUR_LEADERBOARD_ID", Yes =>
 		{
 			if (Yes)
