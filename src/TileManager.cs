@@ -148,13 +148,19 @@ public class TileManager : MonoBehaviour
             }
         }
     }
+    // True when at least one tile passes the check, so a spawner's random draw can end.
+    bool AnyTile(System.Func<int, bool> check)
+    {
+        for (int i = 0; i < TileCubeList.Capacity; i++)
+            if (check(i)) return true;
+        return false;
+    }
     //s블록을 생성해주는 함수(피버 중 3번 이동하면)
     void SpawnFeverSBlock()
     {
         // Draws tiles until FeverUperCheck passes; Random.Range with int bounds excludes the upper
         // bound. With no free top on the board nothing spawns, so the draw always ends.
-        for (BlockRandomNum = 0; BlockRandomNum < TileCubeList.Capacity && !FeverUperCheck(BlockRandomNum); BlockRandomNum++) { }
-        if (BlockRandomNum == TileCubeList.Capacity) return;
+        if (!AnyTile(FeverUperCheck)) return;
         do
         {
             BlockRandomNum = Random.Range(0, TileCubeList.Capacity);
@@ -166,8 +172,7 @@ public class TileManager : MonoBehaviour
     }
     void SpawnBBlock()
     {
-        for (BlockRandomNum = 0; BlockRandomNum < TileCubeList.Capacity && !UperCheck(BlockRandomNum); BlockRandomNum++) { }
-        if (BlockRandomNum == TileCubeList.Capacity) return;
+        if (!AnyTile(UperCheck)) return;
         do
         {
             BlockRandomNum = Random.Range(0, TileCubeList.Capacity);
@@ -178,8 +183,7 @@ public class TileManager : MonoBehaviour
 
     void SpawnEBlock()
     {
-        for (EnemyBlockRandomNum = 0; EnemyBlockRandomNum < TileCubeList.Capacity && !UperCheck(EnemyBlockRandomNum); EnemyBlockRandomNum++) { }
-        if (EnemyBlockRandomNum == TileCubeList.Capacity) return;
+        if (!AnyTile(UperCheck)) return;
         do
         {
             EnemyBlockRandomNum = Random.Range(0, TileCubeList.Capacity);
