@@ -10,7 +10,7 @@ public class EBlock : MonoBehaviour
     {
         if(other.tag == "Enemy")
         {
-            PrefebMgr.Ins.RemoveEBBlock(this.gameObject);
+            PrefebMgr.Ins.RemoveEnemyBlock(this.gameObject);
         }
     }
 }

@@ -83,10 +83,10 @@ public class PrefebMgr : MonoBehaviour
         currentScoreCube.SetActive(false);
     }
 
-    public void AddEBlock(int num, Vector3 EBlockloc)
+    public void AddEnemy(int num, Vector3 Enemyloc)
     {
         GameObject obj = NotUsingEnemyLi[0];
-        obj.transform.position = EBlockloc;
+        obj.transform.position = Enemyloc;
         obj.SetActive(true);
 
         UsingEnemyLi.Add(obj);
@@ -94,7 +94,7 @@ public class PrefebMgr : MonoBehaviour
         
     }
 
-    public void RemoveEBlock(GameObject currentEnemy)
+    public void RemoveEnemy(GameObject currentEnemy)
     {
         // If an object with the same name is already in the spare list, the enemy is only
         // deactivated and not added again, which keeps duplicate entries out of the pool.
@@ -116,7 +116,7 @@ public class PrefebMgr : MonoBehaviour
         currentEnemy.SetActive(false);
     }
 
-    public void AddEBBlock(int num, Vector3 EBlockloc)
+    public void AddEnemyBlock(int num, Vector3 EBlockloc)
     {
         GameObject obj = NotUsingEnemyBlockLi[0];
         obj.transform.position = EBlockloc;
@@ -125,7 +125,7 @@ public class PrefebMgr : MonoBehaviour
         NotUsingEnemyBlockLi.Remove(obj);
     }
 
-    public void RemoveEBBlock(GameObject currentEnemyBlock)
+    public void RemoveEnemyBlock(GameObject currentEnemyBlock)
     {
         NotUsingEnemyBlockLi.Add(currentEnemyBlock);
         UsingEnemyBlockLi.Remove(currentEnemyBlock);

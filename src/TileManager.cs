@@ -105,14 +105,11 @@ public class TileManager : MonoBehaviour
                 
                 if (raycastHit.collider.tag == "EBlock")
                 {
-                    // Tag EBlock goes to RemoveEBBlock and tag Enemy goes to RemoveEBlock. This
-                    // matches SpawnEBlock, which creates EBlocks through AddEBBlock, and
-                    // SpawnEnemy, which uses AddEBlock.
-                    PrefebMgr.Ins.RemoveEBBlock(raycastHit.transform.gameObject);
+                    PrefebMgr.Ins.RemoveEnemyBlock(raycastHit.transform.gameObject);
                 }
                 else if (raycastHit.collider.tag == "Enemy")
                 {
-                    PrefebMgr.Ins.RemoveEBlock(raycastHit.transform.gameObject);
+                    PrefebMgr.Ins.RemoveEnemy(raycastHit.transform.gameObject);
                 }
                 else if(raycastHit.collider.tag == "BBlock")
                 {
@@ -139,11 +136,11 @@ public class TileManager : MonoBehaviour
                 }
                 else if (raycastHit.collider.tag == "EBlock")
                 {
-                    PrefebMgr.Ins.RemoveEBBlock(raycastHit.transform.gameObject);
+                    PrefebMgr.Ins.RemoveEnemyBlock(raycastHit.transform.gameObject);
                 }
                 else if (raycastHit.collider.tag == "Enemy")
                 {
-                    PrefebMgr.Ins.RemoveEBlock(raycastHit.transform.gameObject);
+                    PrefebMgr.Ins.RemoveEnemy(raycastHit.transform.gameObject);
                 }
             }
         }
@@ -189,7 +186,7 @@ public class TileManager : MonoBehaviour
             EnemyBlockRandomNum = Random.Range(0, TileCubeList.Capacity);
         } while (!(UperCheck(EnemyBlockRandomNum)));
         Vector3 SpawnEnemyBlocksPositions = TileCubeList[EnemyBlockRandomNum].transform.position + new Vector3(0, 1f, 0);
-        PrefebMgr.Ins.AddEBBlock(EnemyBlockRandomNum, SpawnEnemyBlocksPositions );
+        PrefebMgr.Ins.AddEnemyBlock(EnemyBlockRandomNum, SpawnEnemyBlocksPositions );
     }
 
     /// <summary>
@@ -203,7 +200,7 @@ public class TileManager : MonoBehaviour
             if (UperCheckEnemy(i))
             {
                 Vector3 SpawnEnemyPositions = TileCubeList[i].transform.position + new Vector3(0, 0.5f, 0);
-                PrefebMgr.Ins.AddEBlock(i, SpawnEnemyPositions);
+                PrefebMgr.Ins.AddEnemy(i, SpawnEnemyPositions);
 
                 break;
             }
@@ -706,7 +703,7 @@ public class TileManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The collider is switched back on before RemoveEBlock gets the object, so the object is
+    /// The collider is switched back on before RemoveEnemy gets the object, so the object is
     /// handed over with the collider state it had before the line cleared.
     /// </summary>
     IEnumerator EnemyDeleteOpen(Vector3 blockloc,GameObject block)
@@ -714,7 +711,7 @@ public class TileManager : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         block.GetComponent<SphereCollider>().enabled = true;
         PrefebMgr.Ins.AddSBlock(blockloc);
-        PrefebMgr.Ins.RemoveEBlock(block.transform.gameObject);
+        PrefebMgr.Ins.RemoveEnemy(block.transform.gameObject);
     }
 
     /// <summary>

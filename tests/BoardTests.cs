@@ -31,7 +31,7 @@ public class BoardTests
         Play.Key(KeyCode.UpArrow);
         Play.Key(KeyCode.UpArrow);
         Assert.Equal(new Vector3(4, 1, 2), Play.Player);
-        Pools.AddEBBlock(0, Play.Top(23));
+        Pools.AddEnemyBlock(0, Play.Top(23));
         Play.Find<PlayerCharList>().MoveLeft();
         Assert.Equal(new Vector3(4, 1, 2), Play.Player);
         Assert.Equal(2, PlayerMgr.PlayerMoveNum);
@@ -89,7 +89,7 @@ public class BoardTests
         Assert.Empty(Pools.UsingEnemyBlockLi);
         // A board with no free top: the spawners give up instead of drawing tiles for ever.
         Play.Game();
-        foreach (int i in new[] { 0, 6, 18, 24 }) Pools.AddEBBlock(0, Play.Top(i));
+        foreach (int i in new[] { 0, 6, 18, 24 }) Pools.AddEnemyBlock(0, Play.Top(i));
         for (int i = 1; i < 24; i++)
             if (i % 6 != 0) Pools.AddBblock(0, Play.Top(i));
         PlayerMgr.PlayerMoveNum = 3;
@@ -117,7 +117,7 @@ public class BoardTests
     {
         Play.Game();
         for (int i = 0; i < 4; i++) Pools.AddBblock(0, Play.Top(i));
-        Pools.AddEBlock(0, Play.Top(4) - new Vector3(0, 0.5f, 0));
+        Pools.AddEnemy(0, Play.Top(4) - new Vector3(0, 0.5f, 0));
         GameObject enemy = Pools.UsingEnemyLi[0];
         Play.Frames();
         Assert.True(enemy.GetComponent<Animator>().GetBool("die"));
@@ -150,7 +150,7 @@ public class BoardTests
     {
         Play.Game();
         Pools.AddBblock(0, Play.Top(0));
-        Pools.AddEBBlock(0, Play.Top(24));
+        Pools.AddEnemyBlock(0, Play.Top(24));
         PlayerData.Score = 10;
         PlayerData.FeverGauge = 100;
         Play.Frames();

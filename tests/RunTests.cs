@@ -72,7 +72,7 @@ public class RunTests
     {
         Play.Game();
         PlayerData.Score = 700;
-        PrefebMgr.Ins.AddEBlock(0, Play.Top(17) - new Vector3(0, 0.5f, 0));
+        PrefebMgr.Ins.AddEnemy(0, Play.Top(17) - new Vector3(0, 0.5f, 0));
         Play.Frames();
         Assert.True(PlayerMove.Instance._anim.GetBool("die"));
         Assert.True(PrefebMgr.Ins.UsingEnemyLi[0].GetComponent<Animator>().GetBool("jump2"));
