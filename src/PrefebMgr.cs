@@ -56,7 +56,7 @@ public class PrefebMgr : MonoBehaviour
         UsingBlackCubeLi.Add(obj);
         NotUsingBlackCubeLi.Remove(obj);
         // The magic puff is spawned at the block's new position and destroyed one second later.
-        StartCoroutine(StartPartycles(obj.transform.position));
+        StartCoroutine(StartParticles(obj.transform.position));
     }
 
     public void RemoveBblock(GameObject currentBlackCube)
@@ -64,7 +64,7 @@ public class PrefebMgr : MonoBehaviour
         NotUsingBlackCubeLi.Add(currentBlackCube);
         UsingBlackCubeLi.Remove(currentBlackCube);
         currentBlackCube.SetActive(false);
-        StartCoroutine(EndPartycles(currentBlackCube.transform.position));
+        StartCoroutine(EndParticles(currentBlackCube.transform.position));
     }
 
     public void AddSBlock(Vector3 SBlockloc)
@@ -100,7 +100,7 @@ public class PrefebMgr : MonoBehaviour
         // deactivated and not added again, which keeps duplicate entries out of the pool.
         for (int count = 0; count < NotUsingEnemyLi.Count; count++)
         {
-            if (NotUsingEnemyLi[count].name.ToString() == currentEnemy.name.ToString())
+            if (NotUsingEnemyLi[count].name == currentEnemy.name)
             {
                 UsingEnemyLi.Remove(currentEnemy);
                 // Each enemy removal adds 10 to the fever gauge, but not while fever is already
@@ -132,30 +132,18 @@ public class PrefebMgr : MonoBehaviour
         currentEnemyBlock.SetActive(false);
     }
 
-    IEnumerator StartPartycles(Vector3 cubepoes)
+    IEnumerator StartParticles(Vector3 cubePos)
     {
-        ParticleSystem particles = null;
-
-        Vector3 poes;
-        poes = cubepoes;
-
-        Transform particleObj;
-        particleObj = (Transform)Instantiate(Resources.Load("Prefab/CFX_MagicPoof", typeof(Transform)), poes, Quaternion.identity);
-        particles = particleObj.GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+        Transform particleObj = (Transform)Instantiate(Resources.Load("Prefab/CFX_MagicPoof", typeof(Transform)), cubePos, Quaternion.identity);
+        ParticleSystem particles = particleObj.GetComponent<ParticleSystem>();
         yield return new WaitForSeconds(1);
         Destroy(particles.gameObject);
     }
 
-    IEnumerator EndPartycles(Vector3 cubepoes)
+    IEnumerator EndParticles(Vector3 cubePos)
     {
-        ParticleSystem particles = null;
-
-        Vector3 poes;
-        poes = cubepoes;
-
-        Transform particleObj;
-        particleObj = (Transform)Instantiate(Resources.Load("Prefab/CFX3_Hit_SmokePuff", typeof(Transform)), poes, Quaternion.identity);
-        particles = particleObj.GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+        Transform particleObj = (Transform)Instantiate(Resources.Load("Prefab/CFX3_Hit_SmokePuff", typeof(Transform)), cubePos, Quaternion.identity);
+        ParticleSystem particles = particleObj.GetComponent<ParticleSystem>();
         yield return new WaitForSeconds(1);
         Destroy(particles.gameObject);
 
