@@ -20,7 +20,7 @@ public class MainMenu : MonoBehaviour
                 if (!_instance)
                 {
                     var container = new GameObject();
-                    container.name = "PlayerMgrContainer";
+                    container.name = "MainMenuContainer";
                     _instance = container.AddComponent(typeof(MainMenu)) as MainMenu;
                 }
             }
