@@ -57,7 +57,7 @@ public class TileManager : MonoBehaviour
                 //그래도 비었으면 에러
                 if (_instance == null)
                 {
-                    Debug.LogError("PlayerMove SingleTon Error");
+                    Debug.LogError("TileManager SingleTon Error");
                 }
             }
             return _instance;
@@ -212,10 +212,10 @@ public class TileManager : MonoBehaviour
     /// The linecast starts inside the tile's own collider, which Unity does not report, so the hit
     /// is whatever sits on top.
     /// </summary>
-    bool UperCheckEnemy(int randoms)
+    bool UperCheckEnemy(int index)
     {
 
-        Vector3 start = TileCubeList[randoms].transform.position;
+        Vector3 start = TileCubeList[index].transform.position;
         Vector3 end = start + new Vector3(0, 1, 0);
 
         RaycastHit colliInfo;
@@ -259,13 +259,13 @@ public class TileManager : MonoBehaviour
         }
     }
     //s블록 소환에 대한 위 비우기(fever)
-    bool UperCheck(int randoms)
+    bool UperCheck(int index)
     {
 
         // A tile counts as free when the unit above it is empty, holds an SBlock or holds a
         // collider of any unlisted tag. Player, EBlock, BBlock and enemy block it. The block and egg
         // spawners use this check, so a new block or egg can appear on an SBlock's tile.
-        Vector3 start = TileCubeList[randoms].transform.position;
+        Vector3 start = TileCubeList[index].transform.position;
         Vector3 end = start + new Vector3(0, 1, 0);
 
         RaycastHit colliInfo;
@@ -311,10 +311,10 @@ public class TileManager : MonoBehaviour
     /// <summary>
     /// This is stricter than UperCheck, because an SBlock also blocks the tile.
     /// </summary>
-    bool FeverUperCheck(int randoms)
+    bool FeverUperCheck(int index)
     {
 
-        Vector3 start = TileCubeList[randoms].transform.position;
+        Vector3 start = TileCubeList[index].transform.position;
         Vector3 end = start + new Vector3(0, 1, 0);
 
         RaycastHit colliInfo;
@@ -362,10 +362,10 @@ public class TileManager : MonoBehaviour
     /// Returns true when the top holds a BBlock or an enemy, the two kinds that fill a line. The
     /// hit stays in UpCheck and its kind in Uptile.
     /// </summary>
-    bool UperBblockCheck(int randoms)
+    bool UperBblockCheck(int index)
     {
 
-        Vector3 start = TileCubeList[randoms].transform.position;
+        Vector3 start = TileCubeList[index].transform.position;
         Vector3 end = start + new Vector3(0, 1, 0);
 
         
@@ -711,7 +711,7 @@ public class TileManager : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         block.GetComponent<SphereCollider>().enabled = true;
         PrefebMgr.Ins.AddSBlock(blockloc);
-        PrefebMgr.Ins.RemoveEnemy(block.transform.gameObject);
+        PrefebMgr.Ins.RemoveEnemy(block);
     }
 
     /// <summary>
@@ -807,14 +807,14 @@ public class TileManager : MonoBehaviour
     /// </summary>
     void tagCheck(GameObject tagblock ,Vector3 tagblockpos)
     {
-        if (tagblock.transform.tag == "BBlock")
+        if (tagblock.tag == "BBlock")
         {
             PrefebMgr.Ins.AddSBlock(tagblockpos);
-            PrefebMgr.Ins.RemoveBblock(tagblock.transform.gameObject);
+            PrefebMgr.Ins.RemoveBblock(tagblock);
         }
-        else if (tagblock.transform.tag == "Enemy")
+        else if (tagblock.tag == "Enemy")
         {
-            Enemy.Instance.DieAnim(tagblock.transform.gameObject);
+            Enemy.Instance.DieAnim(tagblock);
             tagblock.GetComponent<SphereCollider>().enabled = false;
             StartCoroutine(EnemyDeleteOpen(tagblockpos, tagblock));
 
