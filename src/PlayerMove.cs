@@ -131,7 +131,6 @@ public class PlayerMove : MonoBehaviour
     {
         Debug.DrawLine(transform.position, transform.position + nblockmove, Color.red,5f);
         Vector3 cubelocation = transform.position;
-        Vector3 nblockmoveloc = cubelocation + nblockmove;
 
         // Rays are one unit long, so only the adjacent tile is examined at each link of the chain.
         if (Physics.Raycast(cubelocation, nblockmove, out hitinfo, 1f)) 
@@ -142,7 +141,6 @@ public class PlayerMove : MonoBehaviour
             if (hitinfo.collider.tag == "BBlock")
             {
                 Vector3 E1location = hitinfo.collider.transform.position;
-                Vector3 Enextlocation = E1location + nblockmove;
 
                 if (Physics.Raycast(E1location, nblockmove, out hitinfo1, 1f))
                 {
@@ -152,7 +150,6 @@ public class PlayerMove : MonoBehaviour
                     if (hitinfo1.collider.tag == "BBlock") 
                     {
                         Vector3 E2location = hitinfo1.collider.transform.position;
-                        Vector3 Enextlocation2 = E2location + nblockmove;
 
                         if (Physics.Raycast(E2location, nblockmove, out hitinfo2, 1f))
                         {
@@ -162,7 +159,6 @@ public class PlayerMove : MonoBehaviour
                             if (hitinfo2.collider.tag == "BBlock") 
                             {
                                 Vector3 E3location = hitinfo2.collider.transform.position;
-                                Vector3 Enextlocation3 = E3location + nblockmove;
 
                                 if (Physics.Raycast(E3location, nblockmove, out hitinfo3, 1f))
                                 {
@@ -172,7 +168,6 @@ public class PlayerMove : MonoBehaviour
                                     if (hitinfo3.collider.tag == "BBlock")
                                     {
                                         Vector3 E4location = hitinfo3.collider.transform.position;
-                                        Vector3 Enextlocation4 = E4location + nblockmove;
 
                                         if (Physics.Raycast(E4location, nblockmove, out hitinfo4, 1f))
                                         {
