@@ -25,13 +25,13 @@ public class CharacterSelection : MonoBehaviour
 
         PlayerSec.SetActive(false);
         
-        PlayerSec = PlayerCList[0].gameObject;
+        PlayerSec = PlayerCList[0];
 
         PlayerSec.SetActive(true);
     }
     void Start()
     {
-        PlayerSec = PlayerCList[0].gameObject;
+        PlayerSec = PlayerCList[0];
 
         PlayerSec.SetActive(true);
 
@@ -51,7 +51,7 @@ public class CharacterSelection : MonoBehaviour
 
 
 
-        PlayerSec = PlayerCList[index].gameObject;
+        PlayerSec = PlayerCList[index];
 
         PlayerSec.SetActive(true);
         
@@ -70,7 +70,7 @@ public class CharacterSelection : MonoBehaviour
 
 
 
-        PlayerSec = PlayerCList[index].gameObject;
+        PlayerSec = PlayerCList[index];
 
         PlayerSec.SetActive(true);
         
@@ -102,7 +102,7 @@ public class CharacterSelection : MonoBehaviour
             return;
         PlayerSec.SetActive(false);
 
-        PlayerSec = PlayerCList[0].gameObject;
+        PlayerSec = PlayerCList[0];
 
         PlayerSec.SetActive(true);
         // Static, so it survives the scene load; GameMgr.Start reads it.
