@@ -65,9 +65,9 @@ public class GPGSManager : MonoBehaviour
 			});
 		}
 		else
-		Social.ReportScore(PlayerData.MaxScore, "YOUR_LEADERBOARD_ID", Yes =>
+		Social.ReportScore(PlayerData.MaxScore, "YOUR_LEADERBOARD_ID", success =>
 		{
-			if (Yes)
+			if (success)
 			{
 				PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
 			}
